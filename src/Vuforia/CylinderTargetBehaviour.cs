@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// Implementation of the CylinderTargetAbstractBehaviour class.
+    /// </summary>
+    public class CylinderTargetBehaviour : CylinderTargetAbstractBehaviour
+    {
+    }
+}
