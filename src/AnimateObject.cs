@@ -275,5 +275,19 @@ public class AnimateObject : MonoBehaviour
 			transform.localScale = Vector3.Lerp(Vector3.Lerp(beginScale, endScale, time), 
 			                                    endScale, time);
 		}
+		else if(easing == Ease.InOut)
+		{
+			// Ease in and out.
+			transform.localPosition = Vector3.Lerp(Vector3.Lerp(beginPosition, Vector3.Lerp(beginPosition, endPosition, time), time), 
+			                                       Vector3.Lerp(Vector3.Lerp(beginPosition, endPosition, time), endPosition, time), time);
+			
+			// Blending the ease-in curve into the ease-out curve gives progress of 3t² − 2t³, so at
+			// t = 0.5 the object is half way, moving slowly at both ends.
+			transform.localRotation = Quaternion.Slerp(Quaternion.Slerp(beginRotation, Quaternion.Slerp(beginRotation, endRotation, time), time), 
+			                                           Quaternion.Slerp(Quaternion.Slerp(beginRotation, endRotation, time), endRotation, time), time);
+			
+			transform.localScale = Vector3.Lerp(Vector3.Lerp(beginScale, Vector3.Lerp(beginScale, endScale, time), time), 
+			                                    Vector3.Lerp(Vector3.Lerp(beginScale, endScale, time), endScale, time), time);
+		}
 	}
 }
