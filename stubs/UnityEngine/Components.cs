@@ -93,11 +93,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string state;
-        private List<string[]> transitions = new List<string[]>();
+        private List<(string from, string parameter, bool value, string to)> transitions = new List<(string, string, bool, string)>();
 
         public void AddTransition(string from, string parameter, bool value, string to)
         {
-            transitions.Add(new[] { from, parameter, value.ToString(), to });
+            transitions.Add((from, parameter, value, to));
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -107,10 +107,10 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
-            foreach (string[] t in transitions)
-                if (t[0] == state && t[1] == name && t[2] == value.ToString())
+            foreach (var t in transitions)
+                if (t.from == state && t.parameter == name && t.value == value)
                 {
-                    state = t[3];
+                    state = t.to;
                     return;
                 }
         }

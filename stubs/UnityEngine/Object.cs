@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine.Events;
 
 namespace UnityEngine
@@ -40,7 +41,7 @@ namespace UnityEngine
                 if (pair.Key is Transform || !(pair.Key is Component))
                     continue;
                 for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-                    foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                    foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         field.SetValue(pair.Value, Remap(field.GetValue(pair.Key), map));
                 if (pair.Key is Behaviour)
                     ((Behaviour)pair.Value).enabledField = ((Behaviour)pair.Key).enabledField;
