@@ -42,13 +42,15 @@ public static class Host
         int frames = 1;
         float number;
         TrackableBehaviour.Status status;
-        if (command == "click" && Find<Button>(argument) != null)
+        Button button = Find<Button>(argument);
+        TrackableBehaviour marker = Active<TrackableBehaviour>().FirstOrDefault(t => t.TrackableName == argument);
+        if (command == "click" && button != null)
         {
-            Find<Button>(argument).Touch();
+            button.Touch();
         }
-        else if (command == "marker" && words.Length == 3 && Enum.TryParse(words[2], out status) && Marker(argument) != null)
+        else if (command == "marker" && words.Length == 3 && Enum.TryParse(words[2], out status) && marker != null)
         {
-            Player.Guard(() => Marker(argument).OnTrackerUpdate(status));
+            Player.Guard(() => marker.OnTrackerUpdate(status));
         }
         else if (command == "cloth" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
         {
@@ -70,14 +72,14 @@ public static class Host
             foreach (GameObject go in Player.Scene().Where(go => go.activeInHierarchy))
             {
                 Text text = go.GetComponent<Text>();
-                Button button = go.GetComponent<Button>();
+                Button shown = go.GetComponent<Button>();
                 if (text != null)
                 {
                     Console.WriteLine("  " + Name(go) + ": " + text.text);
                 }
-                if (button != null)
+                if (shown != null)
                 {
-                    Console.WriteLine("  [" + Name(go) + "]" + (button.interactable ? "" : " (locked)"));
+                    Console.WriteLine("  [" + Name(go) + "]" + (shown.interactable ? "" : " (locked)"));
                 }
             }
         }
@@ -103,11 +105,6 @@ public static class Host
     private static System.Collections.Generic.IEnumerable<T> Active<T>()
     {
         return Player.Scene().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<T>()).Where(c => c != null);
-    }
-
-    private static TrackableBehaviour Marker(string name)
-    {
-        return Active<TrackableBehaviour>().FirstOrDefault(t => t.TrackableName == name);
     }
 
     private static string Path(Transform t)
