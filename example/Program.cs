@@ -42,13 +42,13 @@ public static class Host
         int frames = 1;
         float number;
         TrackableBehaviour.Status status;
-        Button button = Find<Button>(argument);
-        TrackableBehaviour marker = Active<TrackableBehaviour>().FirstOrDefault(t => t.TrackableName == argument);
-        if (command == "click" && button != null)
+        Button button = command == "click" ? Find<Button>(argument) : null;
+        TrackableBehaviour marker = command == "marker" ? Active<TrackableBehaviour>().FirstOrDefault(t => t.TrackableName == argument) : null;
+        if (button != null)
         {
             button.Touch();
         }
-        else if (command == "marker" && words.Length == 3 && Enum.TryParse(words[2], out status) && marker != null)
+        else if (marker != null && words.Length == 3 && Enum.TryParse(words[2], out status))
         {
             Player.Guard(() => marker.OnTrackerUpdate(status));
         }
