@@ -38,7 +38,9 @@ public class PanelManager : MonoBehaviour {
 	public void OnEnable ()
 	{
 		// After enabling, exactly one panel is active. Empty entries are reported with a 1-based
-		// number.
+		// number. After disableAllPanels no panel is current, so enabling starts again at panel 0.
+		if (currentPanelIndex < 0)
+			currentPanelIndex = lastPanelIndex = 0;
 		for (int i = 0; i < panels.Count; i++) {
 			if (panels [i]) {
 				if (i == currentPanelIndex)

@@ -254,8 +254,9 @@ public class Vehicles : MonoBehaviour, ITrackableEventHandler
                 }
             }
         }
-        else
+        else if (selectedVehicle == null || !selectedVehicle.imageTarget.GetComponent<CustomTrackableEventHandler>().isFound)
         {
+            // Another vehicle's target leaving changes nothing while the selected one is found.
             if (selectedVehicle != null && selectedVehicle.clothObject != null)
             {
                 selectedVehicle.clothObject.GetComponent<Cloth>().enabled = false;
@@ -314,8 +315,11 @@ public class Vehicles : MonoBehaviour, ITrackableEventHandler
                 Destroy(vehicle.clothObject);
             }
 
-            // Reset dashboard colors
-            vehicle.colorButtons[0].GetComponent<FadeColor>().changeColor();
+            // Reset dashboard colors. A vehicle that was never initialized has no colour buttons.
+            if (vehicle.colorButtons.Count > 0)
+            {
+                vehicle.colorButtons[0].GetComponent<FadeColor>().changeColor();
+            }
             foreach (GameObject colorButton in vehicle.colorButtons)
             {
                 colorButton.SetActive(false);

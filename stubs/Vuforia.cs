@@ -16,6 +16,7 @@ namespace Vuforia
 
         public string TrackableName { get; set; }
         private Status status = Status.NOT_FOUND;
+        public Status CurrentStatus { get { return status; } }
         private List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 
         public void RegisterTrackableEventHandler(ITrackableEventHandler trackableEventHandler)

@@ -92,12 +92,13 @@ public class ShowroomTests : IDisposable
     }
 
     [Fact]
-    public void AVehicleWithoutATypeIsRefused()
+    public void AVehicleWithoutATypeIsKeptButNotListed()
     {
         SceneManager.LoadScene("main");
         GameObject.FindGameObjectWithTag("Vehicles").transform.GetChild(1).GetComponent<Vehicle>().type = VehicleType.None;
         Player.Frame(Host.FrameTime);
-        Assert.Contains(log, line => line.StartsWith("Error: ArgumentOutOfRangeException"));
+        Assert.DoesNotContain(log, line => line.StartsWith("Error"));
+        Assert.Equal(1, GameObject.FindGameObjectWithTag("Vehicles").GetComponent<Vehicles>().carList.childCount);
     }
 
     [Fact]
@@ -175,6 +176,8 @@ public class ShowroomTests : IDisposable
         Assert.False(Dashboard("ButtonGasPedal").interactable);
         Run("wait 0.2");
         Assert.True(Dashboard("ButtonGasPedal").interactable);
+        Run("marker Estate TRACKED", "marker Estate NOT_FOUND");
+        Assert.Equal(1, vehicles.testDrivePanelManager.currentPanelIndex);
         Run("marker Coupe NOT_FOUND");
         Assert.Equal(0, vehicles.testDrivePanelManager.currentPanelIndex);
         vehicles.testDrivePanelManager.navigateToPanel(2);
@@ -198,6 +201,8 @@ public class ShowroomTests : IDisposable
         Assert.True(handler.isFound);
         Run("marker CoupeFolder NOT_FOUND");
         Assert.False(handler.isFound);
+        Run("marker Coupe TRACKED", "marker CoupeFolder TRACKED", "marker CoupeFolder NOT_FOUND");
+        Assert.True(handler.isFound && body.GetComponent<MeshRenderer>().enabled);
         Transform logo = Host.Find<Transform>("Logo");
         Run("marker Logo NOT_FOUND");
         Assert.False(logo.GetComponent<MeshRenderer>().enabled || logo.GetComponent<CapsuleCollider>().enabled);
@@ -301,6 +306,9 @@ public class ShowroomTests : IDisposable
         Assert.True(Shown("Lists") && !Shown("VanDetails"));
         panels.disableAllPanels();
         Assert.True(!Shown("Lists") && panels.currentPanelIndex == -1);
+        panels.gameObject.SetActive(false);
+        panels.gameObject.SetActive(true);
+        Assert.True(Shown("Lists") && panels.currentPanelIndex == 0);
     }
 
     [Fact]

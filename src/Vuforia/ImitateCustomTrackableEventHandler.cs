@@ -32,7 +32,14 @@ namespace Vuforia
 			}
 			else
 			{
-				ImitateImageTarget.OnTrackingLost();
+				// The content stays while the imitated marker itself is still found.
+				TrackableBehaviour.Status imitatedStatus = ImitateImageTarget.getTrackableBehavior().CurrentStatus;
+				if( imitatedStatus != TrackableBehaviour.Status.DETECTED &&
+				   imitatedStatus != TrackableBehaviour.Status.TRACKED &&
+				   imitatedStatus != TrackableBehaviour.Status.EXTENDED_TRACKED )
+				{
+					ImitateImageTarget.OnTrackingLost();
+				}
 			}
 		}
 	}
