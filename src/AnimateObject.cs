@@ -47,8 +47,8 @@ public class AnimateObject : MonoBehaviour
 	//Is GameObject currently animating, flag will be set to true if object currently animating.
 	public bool isAnimating{ get; private set; }
 	
-	// Keep track of current speed.
-	private float milliSeconds;
+	// Seconds between animation updates.
+	private float updateInterval;
 	
 	// Initial transform values.
 	private Quaternion origRot;
@@ -69,7 +69,7 @@ public class AnimateObject : MonoBehaviour
 	void Awake()
 	{
 		// Set seconds based on FPS.
-		milliSeconds = 1.0f / fps;
+		updateInterval = 1.0f / fps;
 		
 		// Casting a plain Transform throws, so the catch branch saves local position, rotation and
 		// scale. A RectTransform saves only its anchored position.
@@ -200,7 +200,7 @@ public class AnimateObject : MonoBehaviour
 		setTransform(beginPosition, beginRotation, beginScale, endPosition, endRotation, endScale, time);
 		
 		// Limit updates based on FPS.
-		yield return new WaitForSeconds(milliSeconds);
+		yield return new WaitForSeconds(updateInterval);
 		
 		// If still needs animating, keep going.
 		if(time < 1f)
