@@ -69,10 +69,10 @@ public class ChangeText : MonoBehaviour
  	{
 		// Reads the live text, not the saved original. A second call before resetText finds no
 		// marker and only logs an error.
-		string origText = textObject.text;
- 		if(origText.IndexOf(textMarker) >= 0) {
+		string currentText = textObject.text;
+ 		if(currentText.IndexOf(textMarker) >= 0) {
 			// Replaces every occurrence of the marker, not only the first.
-			textObject.text = origText.Replace(textMarker, newText);
+			textObject.text = currentText.Replace(textMarker, newText);
  		} else {
  			Debug.LogError("TextMarker: \"" + textMarker + "\" not found!");
  		}

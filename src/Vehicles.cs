@@ -106,11 +106,11 @@ public class Vehicles : MonoBehaviour, ITrackableEventHandler
     /// Registery of event handlers.
     /// Serves as a central listener for ImageTarget.
     /// </summary>
-    private void registerTrackableEventHandler(TrackableBehaviour mTrackableBehaviour)
+    private void registerTrackableEventHandler(TrackableBehaviour trackableBehaviour)
     {
-        if (mTrackableBehaviour)
+        if (trackableBehaviour)
         {
-            mTrackableBehaviour.RegisterTrackableEventHandler(this);
+            trackableBehaviour.RegisterTrackableEventHandler(this);
         }
     }
 
